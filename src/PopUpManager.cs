@@ -56,9 +56,11 @@ public class PopUpManager : MonoBehaviour {
 
 	public void OKPressed(){
 		popUpCanvas.gameObject.SetActive (false);
-		// The countdown starts only once the mission pop-up is dismissed. This needs an object
-		// named ScriptManager that carries GameManager.
-		GameObject.Find ("ScriptManager").GetComponent<GameManager> ().stopwatch_activation = true;
+		// The countdown starts only once the mission pop-up is dismissed. The same OK closes the
+		// menus' pop-ups, where there is no ScriptManager.
+		GameObject scriptManager = GameObject.Find ("ScriptManager");
+		if (scriptManager)
+			scriptManager.GetComponent<GameManager> ().stopwatch_activation = true;
 	}
 
 	public void displayApplicationQuitPopup(){
