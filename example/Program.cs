@@ -12,9 +12,10 @@ while (!UnityPlayer.HasQuit && (line = Console.ReadLine ()) != null) {
 	if (words.Length == 0)
 		continue;
 	var target = words.Length > 1 ? GameObject.Find (words [1]) : null;
+	var bike = UnityPlayer.Objects.FirstOrDefault (go => go.CompareTag ("Player") && go.activeInHierarchy);
 	switch (words [0]) {
-	case "wait" when words.Length == 2:
-		UnityPlayer.Run (float.Parse (words [1]));
+	case "wait" when words.Length == 2 && float.TryParse (words [1], out float seconds):
+		UnityPlayer.Run (seconds);
 		break;
 	case "key" when words.Length == 2 && Enum.TryParse (words [1], true, out KeyCode key):
 		UnityPlayer.Press (key);
@@ -22,8 +23,8 @@ while (!UnityPlayer.HasQuit && (line = Console.ReadLine ()) != null) {
 	case "gui" when words.Length > 1:
 		UnityPlayer.Click (string.Join (' ', words.Skip (1)));
 		break;
-	case "enter" when target:
-		UnityPlayer.Touch (UnityPlayer.Objects.First (go => go.CompareTag ("Player") && go.activeInHierarchy), target);
+	case "enter" when target && bike:
+		UnityPlayer.Touch (bike, target);
 		UnityPlayer.Frame ();
 		break;
 	case "click" when target && words.Length > 2:

@@ -24,7 +24,7 @@ namespace VoxelBusters.NativePlugins
 		void Awake () => DontDestroyOnLoad (gameObject);
 
 		public void RequestForBillingProducts (BillingProduct[] products)
-			=> StartCoroutine (Answer ("products", () => DidFinishRequestForBillingProductsEvent?.Invoke (products, null)));
+			=> StartCoroutine (Answer ("products listed", () => DidFinishRequestForBillingProductsEvent?.Invoke (products, null)));
 
 		public void BuyProduct (BillingProduct product) => StartCoroutine (Answer (AnswerPaid ? "purchased" : "purchase failed", () => DidFinishProductPurchaseEvent?.Invoke (new BillingTransaction {
 			TransactionState = AnswerPaid ? eBillingTransactionState.PURCHASED : eBillingTransactionState.FAILED,
