@@ -64,9 +64,9 @@ public class GameManager : MonoBehaviour
 	/// </summary>
 	void LevelFailed()
 	{
-		// Checked every frame whether or not the stopwatch runs; anything below 1 counts as out of
-		// time.
-		if (timer < 1)
+		// Checked every frame; anything below 1 counts as out of time while the stopwatch runs, and
+		// stopping it makes the level fail once.
+		if (stopwatch_activation && timer < 1)
 		{
 			stopwatch_activation = false;
             Initiate.Fade("Level_Failed", Color.black, 3.0f);

@@ -19,6 +19,7 @@ public class Loading_UI_Manager : MonoBehaviour {
 			// Time scale may still be 0 from the pause menu.
 			Time.timeScale=1f;
 			Initiate.Fade("Main_Game", Color.black, 4.0f);
+			wait = false;
 		}
 
 	}

@@ -45,14 +45,17 @@ public class MusicManager : MonoBehaviour {
 		}
     }
 
+    // Pausing also stops Update, so the paused song is not restarted; resuming carries it on.
     public void pauseMusic()
     {
-        gameObject.GetComponent<AudioSource>().enabled = false;
+        enabled = false;
+        gameObject.GetComponent<AudioSource>().Pause();
     }
 
     public void resumeMusic()
     {
-        gameObject.GetComponent<AudioSource>().enabled = true;
+        enabled = true;
+        gameObject.GetComponent<AudioSource>().UnPause();
     }
 
     public void changeMusic()

@@ -5,6 +5,8 @@ using UnityEngine;
 public class destination : MonoBehaviour
 {
     private GameObject referenceCamera;
+    // Set on the first entry, so a delivery counts once.
+    private bool delivered;
     // Start is called before the first frame update
     void Start()
     {
@@ -19,8 +21,9 @@ public class destination : MonoBehaviour
 
     private void OnTriggerEnter(Collider col)
     {
-        if (col.gameObject.CompareTag("Player"))
+        if (col.gameObject.CompareTag("Player") && !delivered)
         {
+            delivered = true;
             StartCoroutine(after_animation());
         }
     }

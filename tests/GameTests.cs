@@ -24,6 +24,7 @@ public class GameTests
 	static GameManager Game => Get<GameManager> ("ScriptManager");
 	static Main_Game_UI_Manager GameUI => Get<Main_Game_UI_Manager> ("ScriptManager");
 	static AudioSource Music => Get<AudioSource> ("MusicManager");
+	static int Faders => UnityPlayer.Objects.Count (o => o.name == "Fader");
 
 	static void ToMenu ()
 	{
@@ -204,6 +205,8 @@ public class GameTests
 		UnityPlayer.Load ("Loading");
 		Run (3.9f);
 		Assert.Equal ("Loading", UnityPlayer.Scene);
+		Run (0.2f);
+		Assert.Equal (1, Faders);
 		Run (2);
 		Assert.Equal ("Main_Game", UnityPlayer.Scene);
 		Assert.Equal (1, Count ("Scene loaded: Main_Game"));
@@ -234,7 +237,9 @@ public class GameTests
 	public void OutOfTimeFailsTheLevelAndBringsTheMusicBack ()
 	{
 		Play (1);
-		Run (50);
+		Run (49.6f);
+		Assert.Equal (1, Faders);
+		Run (0.4f);
 		Assert.Equal ("Level_Failed", UnityPlayer.Scene);
 		Assert.Equal (1, Count ("Scene loaded: Level_Failed"));
 		Assert.True (Music.isPlaying);
@@ -246,6 +251,8 @@ public class GameTests
 		Play (1);
 		UnityPlayer.Touch (GameObject.Find ("Bike"), GameObject.Find ("Destination1"));
 		Assert.Contains ("LEVEL COMPLETE", UnityPlayer.Log);
+		// Entered again before the delivery is done: still one delivery.
+		UnityPlayer.Touch (GameObject.Find ("Bike"), GameObject.Find ("Destination1"));
 		Run (1.1f);
 		Assert.NotNull (GameObject.Find ("PizzaBoy(Clone)"));
 		Assert.Null (GameObject.Find ("Bike"));
@@ -253,6 +260,7 @@ public class GameTests
 		Assert.Equal (1, Game.destination_cleared);
 		Run (1);
 		Assert.Equal ("Level_Complete", UnityPlayer.Scene);
+		Assert.DoesNotContain (UnityPlayer.Log, l => l.Contains ("Exception"));
 	}
 
 	[Fact]

@@ -155,17 +155,22 @@ namespace UnityEngine
 		}
 	}
 
-	// Plays its clip for the clip's length, in real time; a disabled source plays nothing.
+	// Plays its clip for the clip's length, in real time; a disabled source plays nothing. Pause
+	// keeps the time left for UnPause.
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		float end;
+		float end, left;
 
 		public bool isPlaying => enabled && UnityPlayer.realTime < end;
 
-		public void Play () => end = enabled && clip ? UnityPlayer.realTime + clip.length : 0;
+		public void Play () => (end, left) = (enabled && clip ? UnityPlayer.realTime + clip.length : 0, 0);
 
-		public void Stop () => end = 0;
+		public void Stop () => (end, left) = (0, 0);
+
+		public void Pause () => (end, left) = (0, isPlaying ? end - UnityPlayer.realTime : left);
+
+		public void UnPause () => (end, left) = (left > 0 ? UnityPlayer.realTime + left : end, 0);
 	}
 
 	public class Animation : Behaviour
