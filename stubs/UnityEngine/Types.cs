@@ -155,16 +155,15 @@ namespace UnityEngine
 		}
 	}
 
-	// Plays its clip for the clip's length, in real time; a disabled source plays nothing. Pause
-	// keeps the time left for UnPause.
+	// Plays its clip for the clip's length, in real time; Pause keeps the time left for UnPause.
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
 		float end, left;
 
-		public bool isPlaying => enabled && UnityPlayer.realTime < end;
+		public bool isPlaying => UnityPlayer.realTime < end;
 
-		public void Play () => (end, left) = (enabled && clip ? UnityPlayer.realTime + clip.length : 0, 0);
+		public void Play () => (end, left) = (clip ? UnityPlayer.realTime + clip.length : 0, 0);
 
 		public void Stop () => (end, left) = (0, 0);
 
