@@ -151,7 +151,6 @@ public class Main_Menu_UI_Manager : MonoBehaviour {
 			// Covers the whole screen with the 75%-alpha black box so the menu behind is dimmed.
 			GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty, currentStyle);
 			string noteText = "Please wait while processing your purchase...";
-			float stringLength = noteText.Length*10;
 			float height = 768;
 			// The font scales with screen height against a 768-pixel reference: at 1536 pixels
 			// high the size is (1536/768)*42 = 84.
